@@ -73,14 +73,14 @@ public class Gamecontroller : MonoBehaviour
 	{
 		GameObject gameObject = UnityEngine.Object.Instantiate(this.superMisslile) as GameObject;
 		gameObject.transform.position = player.transform.position;
-		gameObject.GetComponent<daodanzuizhongnwe>().m_Target = target;
+		gameObject.GetComponent<DaodanDaima>().target = target;
 	}
 
 	public void MisslileFire(GameObject player, Transform target)
 	{
 		GameObject gameObject = UnityEngine.Object.Instantiate(this.misslile) as GameObject;
 		gameObject.transform.position = player.transform.position;
-		gameObject.GetComponent<daodanzuizhongnwe>().m_Target = target;
+		gameObject.GetComponent<DaodanDaima>().target = target;
 	}
 
 	/// <summary>

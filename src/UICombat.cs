@@ -790,7 +790,7 @@ public class UICombat : MonoBehaviour
         jb.transform.DOScale(new Vector3(1.2f, 1.2f, 1.2f), 0.5f);
         yield return new WaitForSeconds(0.5f);
         Destroy(jb);
-        gold++;
+        gold += (int)GameManager.creditMultiplier;
         PlayZongFenshu(3);
         goldText.transform.DOScale(new Vector3(1.2f, 1.2f, 1.2f), 0.1f);
         goldText.text = "" + gold;
