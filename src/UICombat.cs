@@ -925,11 +925,7 @@ public class UICombat : MonoBehaviour
     //重玩按钮
     public void UIFinishResetButton()
     {
-        // Restart adds the stored total and the current stake to this race's coins and saves the
-        // sum before reloading.
-        gold += PlayerPrefs.GetInt("_gold");
-        gold += gambleGold;
-        PlayerPrefs.SetInt("_gold", gold);
+        // GambleEnd has already saved this race's coins and payout when the finish panel shows.
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
 
