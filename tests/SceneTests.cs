@@ -35,4 +35,17 @@ public class SceneTests : GameTest
         Assert.Empty(Host.exceptions);
         Assert.Equal(scene, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
+
+    // Level 0 and every map number that the lobby can give a room ship and load.
+    [Fact]
+    public void EveryLevelLoads()
+    {
+        PlayerPrefs.SetInt("GameTutorial", 1);
+        Load("Space");
+        foreach (int level in new[] { 0, 10, 14, 20, 24, 30, 34, 40, 44, 31, 32, 33, 51, 52, 53 })
+        {
+            Find<Gamecontroller>("gamecontroller").LoadLevel(level);
+        }
+        Assert.Empty(Host.exceptions);
+    }
 }
