@@ -162,7 +162,6 @@ public static class Scenes
     {
         PlayerControl pc = racer.AddComponent<PlayerControl>();
         pc.initialPlayerSpeed = 20;
-        pc.playerspeed = 20;
         pc.jiasudu = 30;
         return pc;
     }
@@ -256,7 +255,7 @@ public static class Scenes
         Ui("Xingxing", finish).AddComponent<Xuanzhuandaima>().speed = 90;
         Obj("xunzhang");
         u.Netzanting = Ui("Netzanting", c, false);
-        u.netzantingUI = Ui("NetzantingUI", c, false);
+        u.netzantingUI = Ui("NetzantingUI", c, online);
         u.uI10LoadScene = Ui("UI10LoadScene", c, false);
         u.jindutiaoima = Add<Image>("Jindutiao", u.uI10LoadScene.transform);
         u.texiaodaoshu = Obj("Texiaodaoshu", null, false).transform;

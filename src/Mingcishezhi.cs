@@ -67,12 +67,12 @@ public class Mingcishezhi : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Moves the entry to the slot for mingci2, pulses the scale to 1.1 and back, then records
+	/// Moves the entry to the slot for mingci, pulses the scale to 1.1 and back, then records
 	/// mingci as the shown rank.
 	/// </summary>
 	private IEnumerator Mingzicibian()
 	{
-		iTweenExtensions.MoveTo(this.uICombat.mingciUI[this.playerID].gameObject, this.uICombat.mingciPos[this.mingci2].position, 0.2f, 0f, EaseType.linear);
+		iTweenExtensions.MoveTo(this.uICombat.mingciUI[this.playerID].gameObject, this.uICombat.mingciPos[this.mingci].position, 0.2f, 0f, EaseType.linear);
 		iTweenExtensions.ScaleTo(this.uICombat.mingciUI[this.playerID].gameObject, new Vector3(1.1f, 1.1f, 1.1f), 0.1f, 0f, EaseType.linear);
 		yield return new WaitForSeconds(0.1f);
 		iTweenExtensions.ScaleTo(this.uICombat.mingciUI[this.playerID].gameObject, new Vector3(1f, 1f, 1f), 0.05f, 0f, EaseType.linear);

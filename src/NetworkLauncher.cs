@@ -406,7 +406,8 @@ public class NetworkLauncher : PunBehaviour
     public void FangjianManle()
     {
         CloseAllNetworkPage();
-         BrokenLink.transform.Find("Text").GetComponent<Text>().text = Language.Get("RENMAN"); ;       
+        BrokenLink.SetActive(true);
+         BrokenLink.transform.Find("Text").GetComponent<Text>().text = Language.Get("RENMAN");       
     }
 
     /// <summary>

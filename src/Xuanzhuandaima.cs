@@ -26,9 +26,8 @@ public class Xuanzhuandaima : MonoBehaviour
 	{
 		if (!this.isxingxing)
 		{
-			// Rotate adds the angle each frame, so the Start angle z is added again every frame,
-			// not just the speed step.
-			base.transform.Rotate(new Vector3(0f, 0f, this.z + Time.deltaTime * this.speed));
+			// Rotate adds the angle each frame, so only the speed step is added.
+			base.transform.Rotate(new Vector3(0f, 0f, Time.deltaTime * this.speed));
 		}
 		else
 		{

@@ -150,7 +150,7 @@ public class EffectsTests : GameTest
 
     [Theory]
     [InlineData(true, 50, 100f)]
-    [InlineData(false, 5, 69f)]
+    [InlineData(false, 5, 19f)]
     public void XuanzhuandaimaSpinsAndPlacesMedal(bool steady, int frames, float z)
     {
         new GameObject("Cam", typeof(Camera)).transform.position = new Vector3(1, 2, -10);

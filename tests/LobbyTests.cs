@@ -220,7 +220,10 @@ public class LobbyTests : GameTest
         Host.Frame();
         Assert.True(Net.BrokenLink.activeSelf);
         Assert.False(Net.WaitingList.activeSelf);
+        Enter();
         Net.FangjianManle();
+        Assert.True(Net.BrokenLink.activeSelf);
+        Assert.False(Net.WaitingList.activeSelf);
         Assert.Equal("The room is full", Txt(Net.BrokenLink));
         PlayerPrefs.SetString("YUYANNAGE", "ZH");
         Net.FangjianManle();

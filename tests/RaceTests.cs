@@ -193,6 +193,13 @@ public class RaceTests : GameTest
             Assert.Equal(r == P.transform, U.mingciUI[m.playerID].Find("Image").gameObject.activeSelf);
         }
         Assert.Equal("Me", P.GetComponent<Mingcishezhi>().playerName);
+        // A boost past everyone: the badge glides up from slot 2 to slot 0.
+        Transform badge = U.mingciUI[P.GetComponent<Mingcishezhi>().playerID];
+        P.transform.position += new Vector3(0, 0, 1000);
+        Run(0.1f);
+        Assert.InRange(badge.position.y, 310f, 390f);
+        Run(0.3f);
+        Assert.Equal(U.mingciPos[0].position, badge.position);
     }
 
     [Theory]
@@ -395,17 +402,16 @@ public class RaceTests : GameTest
         Assert.True(Find<AudioSource>("BG_Audio").isPlaying);
     }
 
-    [Fact]
-    public void OnlinePauseButtonsHideNetPanels()
+    [Theory]
+    [InlineData(0)]
+    [InlineData(1)]
+    [InlineData(2)]
+    public void OnlinePauseButtonsHideNetPanels(int button)
     {
         Online();
-        foreach (System.Action press in new System.Action[] { U.UInetCombatPauseButton, U.JixuNetGameUI })
-        {
-            U.Netzanting.SetActive(true);
-            U.netzantingUI.SetActive(true);
-            press();
-            Assert.False(U.Netzanting.activeSelf || U.netzantingUI.activeSelf);
-        }
+        Assert.True(U.netzantingUI.activeSelf);
+        new System.Action[] { U.UInetCombatPauseButton, U.JixuNetGameUI, U.NetstartGame }[button]();
+        Assert.False(U.Netzanting.activeSelf || U.netzantingUI.activeSelf);
     }
 
     [Theory]
@@ -572,6 +578,8 @@ public class RaceTests : GameTest
     {
         Online();
         Assert.Equal(G.playerTransform[0].position.x, Me.position.x);
+        // Held on their spawn slots until the go.
+        for (int i = 1; i <= 5; i++) Assert.Equal(0f, T("Player" + i).position.z);
         for (int i = 1; i <= 5; i++) Assert.Equal(i == 1, T("Player" + i).Find("Main Camera").gameObject.activeSelf);
         PlayerNetworkManager a = Me.GetComponent<PlayerNetworkManager>(), b = Find<PlayerNetworkManager>("Player2");
         Assert.True(a.isReady);
