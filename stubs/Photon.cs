@@ -226,8 +226,7 @@ public static class PhotonNetwork
 
     internal static void Drop(DisconnectCause cause)
     {
-        LeaveRoom();
-        connected = connecting = false;
+        Disconnect();
         Send(b => b.OnConnectionFail(cause));
     }
 

@@ -193,6 +193,5 @@ public class EffectsTests : GameTest
         Run(0.6f);
         Assert.Equal(2, UICombat.instance.gold);
         Assert.Equal("2", UICombat.instance.goldText.text);
-        GameManager.SetCreditMultiplier(1f);
     }
 }
