@@ -141,8 +141,8 @@ public class NetworkLauncher : PunBehaviour
         switch (i)
         {
             case 1:
-                // Only a negative balance blocks entry. A balance of zero is allowed through.
-                if (PlayerPrefs.GetInt("_gold") < 0)
+                // A balance below the mode's stake blocks entry.
+                if (PlayerPrefs.GetInt("_gold") < uImain.uI3Mode1GambleMoney)
                 {
                     uImain.uI3Network.SetActive(false);
                     uImain.uI8GoldDeficit.SetActive(true);
@@ -202,7 +202,7 @@ public class NetworkLauncher : PunBehaviour
                 break;
 
             case 2:
-                if (PlayerPrefs.GetInt("_gold") < 0 )
+                if (PlayerPrefs.GetInt("_gold") < uImain.uI3Mode2GambleMoney)
                 {
                     uImain.uI3Network.SetActive(false);
                     uImain.uI8GoldDeficit.SetActive(true);

@@ -87,8 +87,8 @@ public class PlayerNetworkManager :PunBehaviour, IPunObservable
 
         for (int i = 0; i < players.Count; i++)
         {     
-            // Matched by nickname. With duplicate names, the last matching slot wins.
-            if (players[i].NickName == PhotonNetwork.player.NickName)
+            // Matched by actor ID, which is unique in the room even when nicknames repeat.
+            if (players[i].ID == PhotonNetwork.player.ID)
             {
                 this.transform.position = gamecontroller.playerTransform[i].transform.position;
             }

@@ -52,7 +52,7 @@ public class TextureShifter : MonoBehaviour {
 			yield return 1;
 
 		}
-		yield return StartCoroutine ("shixian");
+		StartCoroutine ("shixian");
 		//动作执行一次  递归执行
 
 

@@ -15,6 +15,8 @@ public abstract class GameTest
         Host.sceneBuilder = Scenes.Build;
         Random.InitState(7);
         GameManager.SetCreditMultiplier(1f);
+        // A purse that covers every stake; tests of the gold checks set their own.
+        PlayerPrefs.SetInt("_gold", 1000);
     }
 
     protected static void Load(string scene)

@@ -106,11 +106,11 @@ public class LobbyTests : GameTest
     }
 
     [Theory]
-    [InlineData(1, 0, true)]
-    [InlineData(2, 0, true)]
-    [InlineData(1, -1, false)]
-    [InlineData(2, -1, false)]
-    public void StakeModeNeedsGoldNotBelowZero(int mode, int gold, bool connects)
+    [InlineData(1, 100, true)]
+    [InlineData(2, 500, true)]
+    [InlineData(1, 99, false)]
+    [InlineData(2, 499, false)]
+    public void StakeModeNeedsGoldForStake(int mode, int gold, bool connects)
     {
         PlayerPrefs.SetInt("_gold", gold);
         Lobby();
