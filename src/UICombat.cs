@@ -585,9 +585,8 @@ public class UICombat : MonoBehaviour
                 break;
         }
 
-        // The stake is accepted whenever the stored total is not negative. It is not compared with
-        // the stake.
-        if (PlayerPrefs.GetInt("_gold") < 0)
+        // A stake larger than the stored total is refused.
+        if (PlayerPrefs.GetInt("_gold") < gold)
         {
             uIStartGoldInadequate.SetActive(true);
         }

@@ -111,15 +111,15 @@ public class RaceTests : GameTest
     }
 
     [Theory]
-    [InlineData(-1, true)]
-    [InlineData(0, false)]
-    public void StakeRefusedOnNegativeGold(int gold, bool refused)
+    [InlineData(499, true)]
+    [InlineData(500, false)]
+    public void StakeRefusedBelowStake(int gold, bool refused)
     {
         PlayerPrefs.SetInt("_gold", gold);
         Race();
         U.UIStartGambleGoldButton(3);
         Assert.Equal(refused, U.uIStartGoldInadequate.activeSelf);
-        Assert.Equal(refused ? "" : "500", U.GambleGold.text);
+        Assert.Equal(refused ? "100" : "500", U.GambleGold.text);
         U.UIStartGambleInadequateBack();
         Assert.False(U.uIStartGoldInadequate.activeSelf);
     }
