@@ -71,16 +71,16 @@ public class Gamecontroller : MonoBehaviour
 	/// </summary>
 	public void SuperMisslileFire(GameObject player, Transform target)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.superMisslile) as GameObject;
-		gameObject.transform.position = player.transform.position;
-		gameObject.GetComponent<DaodanDaima>().target = target;
+		GameObject missile = UnityEngine.Object.Instantiate(this.superMisslile);
+		missile.transform.position = player.transform.position;
+		missile.GetComponent<DaodanDaima>().target = target;
 	}
 
 	public void MisslileFire(GameObject player, Transform target)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.misslile) as GameObject;
-		gameObject.transform.position = player.transform.position;
-		gameObject.GetComponent<DaodanDaima>().target = target;
+		GameObject missile = UnityEngine.Object.Instantiate(this.misslile);
+		missile.transform.position = player.transform.position;
+		missile.GetComponent<DaodanDaima>().target = target;
 	}
 
 	/// <summary>
@@ -116,8 +116,7 @@ public class Gamecontroller : MonoBehaviour
 		XmlNode xmlNode = xmlDocument.SelectSingleNode("Level");
 		XmlNode xmlNode2 = xmlNode.SelectSingleNode("GameObject");
 
-		XmlNode Nodee = xmlNode2.SelectSingleNode("LoadTerrainPrefabFile");
-		XmlNodeList xmlNodeList = Nodee.ChildNodes;
+		XmlNodeList xmlNodeList = xmlNode2.SelectSingleNode("LoadTerrainPrefabFile").ChildNodes;
 		// Each child element's tag is the prefab name, and its posX..scaZ attributes give world
 		// position, Euler rotation and local scale; float.Parse follows the current culture, so
 		// decimal separators must match it.
@@ -146,13 +145,12 @@ public class Gamecontroller : MonoBehaviour
 			foreach (XmlElement xmlElement2 in childNodes)
 			{
 				Transform[] componentsInChildren = gameObject2.GetComponentsInChildren<Transform>();
-				Transform[] array = componentsInChildren;
-				for (int j = 0; j < array.Length; j++)
+				for (int j = 0; j < componentsInChildren.Length; j++)
 				{
-					Transform transform = array[j];
-					if (transform.name == xmlElement2.Name && transform.GetComponent<Renderer>() != null)
+					Transform child = componentsInChildren[j];
+					if (child.name == xmlElement2.Name && child.GetComponent<Renderer>() != null)
 					{
-						transform.GetComponent<Renderer>().sharedMaterial = (Material)UnityEngine.Object.Instantiate(Resources.Load("TerrainPrefabFile\\Materials\\" + xmlElement2.InnerText));
+						child.GetComponent<Renderer>().sharedMaterial = (Material)UnityEngine.Object.Instantiate(Resources.Load("TerrainPrefabFile\\Materials\\" + xmlElement2.InnerText));
 					}
 				}
 			}
@@ -245,10 +243,9 @@ public class Gamecontroller : MonoBehaviour
 		// Stakes grow linearly with "guamlashu"; at 2 the three tiers are 180, 500 and 900.
 		uICombat.GambleGoldMoney2 =300 + 100 * PlayerPrefs.GetInt("guamlashu");
 		uICombat.GambleGoldMoney3 = 500 + 200 * PlayerPrefs.GetInt("guamlashu");
-        // The button labels repeat the same formulas, so any change has to be made in both places.
-        uICombat.GambleGoldbutton1.text = (100 + 40 * PlayerPrefs.GetInt("guamlashu")).ToString();
-        uICombat.GambleGoldbutton2.text = (300 + 100 * PlayerPrefs.GetInt("guamlashu")).ToString();
-        uICombat.GambleGoldbutton3.text = (500 + 200 * PlayerPrefs.GetInt("guamlashu")).ToString();
+        uICombat.GambleGoldbutton1.text = uICombat.GambleGoldMoney1.ToString();
+        uICombat.GambleGoldbutton2.text = uICombat.GambleGoldMoney2.ToString();
+        uICombat.GambleGoldbutton3.text = uICombat.GambleGoldMoney3.ToString();
         
 		Debug.Log("场景加载完成");
 
