@@ -34,7 +34,7 @@ public class GameTutorialUI : MonoBehaviour
 
 	private PlayerControl player;
 
-	private AI[] hinges;
+	private AI[] aiRacers;
 
 	/// <summary>
 	/// AI components are turned off so enemies stay idle before the countdown; this class never
@@ -43,12 +43,12 @@ public class GameTutorialUI : MonoBehaviour
 	private void Start()
 	{
 		this.menuSound = GameObject.Find("MenuSounds").GetComponent<MenuSound>();
-		this.player = (UnityEngine.Object.FindObjectOfType(typeof(PlayerControl)) as PlayerControl);
+		this.player = UnityEngine.Object.FindObjectOfType<PlayerControl>();
 		this.gamecontroller = GameObject.Find("gamecontroller").GetComponent<Gamecontroller>();
-		this.hinges = (UnityEngine.Object.FindObjectsOfType(typeof(AI)) as AI[]);
-		foreach (AI aI in this.hinges)
+		this.aiRacers = UnityEngine.Object.FindObjectsOfType<AI>();
+		foreach (AI aiRacer in this.aiRacers)
 		{
-			aI.enabled = false;
+			aiRacer.enabled = false;
 		}
 	}
 

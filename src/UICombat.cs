@@ -68,7 +68,7 @@ public class UICombat : MonoBehaviour
     public MenuSound menuSound;//声音脚本
     private PlayerControl player;
     private Gamecontroller gamecontroller;
-    private AI[] hinges;
+    private AI[] aiRacers;
 
     private string[] name1 = new string[4] { "小旋风阿蛮", "星际穿越者", "真话冒险", "醉生梦死" };
     private string[] name2 = new string[4] { "勇闯天际", "破晓随风", "流浪先锋", "星际拾荒者" };
@@ -159,7 +159,7 @@ public class UICombat : MonoBehaviour
                 aiplayer[4].GetComponent<Mingcishezhi>().playerName = name44[Random.Range(0, 4)];
             }
 
-            player = FindObjectOfType(typeof(PlayerControl)) as PlayerControl;
+            player = FindObjectOfType<PlayerControl>();
             // Start z, used as zero for the distance score.
             playerZzhouchu = (int)player.transform.position.z;
             player.enabled = false;
@@ -170,12 +170,12 @@ public class UICombat : MonoBehaviour
         instance = this;
 
         menuSound = GameObject.Find("MenuSounds").GetComponent<MenuSound>();
-        hinges = FindObjectsOfType(typeof(AI)) as AI[];
-        foreach (AI hinge in hinges)
+        aiRacers = FindObjectsOfType<AI>();
+        foreach (AI aiRacer in aiRacers)
         {
-            hinge.enabled = false;
+            aiRacer.enabled = false;
         }
-        gamecontroller = FindObjectOfType(typeof(Gamecontroller)) as Gamecontroller;
+        gamecontroller = FindObjectOfType<Gamecontroller>();
 
         uIStartGold.text = "" + PlayerPrefs.GetInt("_gold");
         // GameTutorial 0 means the tutorial has not been played. Betting is hidden and the race
@@ -406,7 +406,7 @@ public class UICombat : MonoBehaviour
             }
         }
         yield return new WaitForSeconds(1.0f);
-        texiaodaoshu.gameObject.SetActive(true); ;
+        texiaodaoshu.gameObject.SetActive(true);
         uIStartCountDownImage[0].SetActive(true);
         Tweener t = uIStartCountDownImage[0].GetComponent<RectTransform>().DOScale(Vector3.zero, 1.0f);
         menuSound.PlaySound(4);
@@ -460,10 +460,9 @@ public class UICombat : MonoBehaviour
             }
             player.playerspeed = player.initialPlayerSpeed;
 
-            AI[] hinges = FindObjectsOfType(typeof(AI)) as AI[];
-            foreach (AI hinge in hinges)
+            foreach (AI aiRacer in FindObjectsOfType<AI>())
             {
-                hinge.enabled = true;
+                aiRacer.enabled = true;
             }
         }
         else
@@ -501,9 +500,9 @@ public class UICombat : MonoBehaviour
                 player.enabled = true;
                 player.playerspeed = player.initialPlayerSpeed;
                 //enemy run
-                foreach (AI hinge in hinges)
+                foreach (AI aiRacer in aiRacers)
                 {
-                    hinge.enabled = true;
+                    aiRacer.enabled = true;
                 }
                 break;
             case 3:
@@ -545,9 +544,9 @@ public class UICombat : MonoBehaviour
             case 12:
                 gameTutorialCombatSteps[step - 5].SetActive(false);
                 player.enabled = true;
-                foreach (AI hinge in hinges)
+                foreach (AI aiRacer in aiRacers)
                 {
-                    hinge.enabled = true;
+                    aiRacer.enabled = true;
                 }
                 step++;
                 break;
@@ -1105,9 +1104,7 @@ public class UICombat : MonoBehaviour
 
             // New total = stored + payout + race coins. Example: 500 stored, stake 50 at second
             // place gives 100, plus 12 coins, saves 612.
-            int goldCount1 = PlayerPrefs.GetInt("_gold");
-            goldCount1 = goldCount1 + gambleGold +  gold;
-            PlayerPrefs.SetInt("_gold", goldCount1);
+            PlayerPrefs.SetInt("_gold", PlayerPrefs.GetInt("_gold") + gambleGold + gold);
         }
 
 
