@@ -5,7 +5,7 @@ public class DaodanDaima : MonoBehaviour
 {
      public Transform target;
     private float distanceToTarget;
-    private Collider colloder;
+    private Collider missileCollider;
 
 
     float speed = 100f;
@@ -19,9 +19,9 @@ public class DaodanDaima : MonoBehaviour
     {
         
 
-        colloder = this.gameObject.GetComponent<Collider>();
+        missileCollider = this.gameObject.GetComponent<Collider>();
 
-        colloder.enabled = false;
+        missileCollider.enabled = false;
         StartCoroutine(Shoot());
     }
     void Update() {
@@ -33,7 +33,7 @@ public class DaodanDaima : MonoBehaviour
         if (distanceToTarget < 1)
         {
 
-            colloder.enabled = true;
+            missileCollider.enabled = true;
             if (distanceToTarget < 0.3f)
             {
                 this.transform.Find("daodanDJ").gameObject.SetActive(false);

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public class Fanhuidianxia : MonoBehaviour
 {
-	private Image dsa;
+	private Image image;
 
 	/// <summary>
 	/// AddEventTrigger reads the EventTrigger without a null check, so one is added here first. A
@@ -18,7 +18,7 @@ public class Fanhuidianxia : MonoBehaviour
 		{
 			eventTrigger = this.transform.gameObject.AddComponent<EventTrigger>();
 		}
-		this.dsa = this.transform.Find("Image").GetComponent<Image>();
+		this.image = this.transform.Find("Image").GetComponent<Image>();
 		this.AddEventTrigger(this.transform, EventTriggerType.PointerDown, new UnityAction<BaseEventData>(this.BianseDown));
 		this.AddEventTrigger(this.transform, EventTriggerType.PointerUp, new UnityAction<BaseEventData>(this.BianseUp));
 	}
@@ -37,11 +37,11 @@ public class Fanhuidianxia : MonoBehaviour
 	/// </summary>
 	private void BianseDown(BaseEventData arg0)
 	{
-		this.dsa.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
+		this.image.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
 	}
 
 	private void BianseUp(BaseEventData arg0)
 	{
-		this.dsa.transform.localScale = new Vector3(1f, 1f, 1f);
+		this.image.transform.localScale = new Vector3(1f, 1f, 1f);
 	}
 }

@@ -32,7 +32,7 @@ public class Gnesuifeiji : MonoBehaviour
 	{
 		// Unity's bool conversion is also false for a destroyed object, so this branch runs once
 		// the tracked aircraft is destroyed.
-		if ((bool)this.zhegefeiji)
+		if (this.zhegefeiji)
 		{
 			base.transform.position = this.zhegefeiji.position;
 			this.mingci = this.zhegefeiji.GetComponent<Mingcishezhi>().mingci;

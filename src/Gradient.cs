@@ -23,8 +23,7 @@ public class Gradient : BaseMeshEffect
 		}
 		List<UIVertex> list = new List<UIVertex>();
 		vh.GetUIVertexStream(list);
-		int count = list.Count;
-		this.ApplyGradient(list, 0, count);
+		this.ApplyGradient(list, 0, list.Count);
 		vh.Clear();
 		vh.AddUIVertexTriangleStream(list);
 	}
@@ -35,27 +34,27 @@ public class Gradient : BaseMeshEffect
 		{
 			return;
 		}
-		float y = vertexList[0].position.y;
-		float num = vertexList[0].position.y;
+		float bottomY = vertexList[0].position.y;
+		float topY = vertexList[0].position.y;
 		for (int i = start; i < end; i++)
 		{
-			float y2 = vertexList[i].position.y;
-			if (y2 > num)
+			float y = vertexList[i].position.y;
+			if (y > topY)
 			{
-				num = y2;
+				topY = y;
 			}
-			else if (y2 < y)
+			else if (y < bottomY)
 			{
-				y = y2;
+				bottomY = y;
 			}
 		}
-		float num2 = num - y;
+		float height = topY - bottomY;
 		for (int j = start; j < end; j++)
 		{
 			UIVertex value = vertexList[j];
 			// With heights from 0 to 100, a vertex at 25 lands 25% of the way from bottomColor to
 			// topColor.
-			value.color = Color32.Lerp(this.bottomColor, this.topColor, (value.position.y - y) / num2);
+			value.color = Color32.Lerp(this.bottomColor, this.topColor, (value.position.y - bottomY) / height);
 			vertexList[j] = value;
 		}
 	}

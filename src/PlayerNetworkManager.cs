@@ -15,7 +15,7 @@ public class PlayerNetworkManager :PunBehaviour, IPunObservable
     private Gamecontroller gamecontroller;
     public PlayerControl playerControl;
     
-    private PhotonPlayer[] playerID;
+    private PhotonPlayer[] playerList;
     private Vector3 correctPlayerPos = Vector3.zero;
     private Quaternion correctPlayerRot = Quaternion.identity;
     public List<PhotonPlayer> players = new List<PhotonPlayer>();
@@ -65,11 +65,11 @@ public class PlayerNetworkManager :PunBehaviour, IPunObservable
 
     public void PlayerSort()
     {
-        playerID= PhotonNetwork.playerList;
+        playerList= PhotonNetwork.playerList;
         
-        Debug.Log("playerList "+ playerID.Length);
+        Debug.Log("playerList "+ playerList.Length);
 
-        foreach (var item in playerID)
+        foreach (var item in playerList)
         {
             Debug.Log("排序前playerID" + item.ID);
 

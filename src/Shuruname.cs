@@ -16,13 +16,12 @@ public class Shuruname : MonoBehaviour {
 	{
 		man = FindObjectOfType<UImain>();
 		string v = string.Empty;
-		// This local hides the public field, so the saved name is loaded into this object's own
-		// InputField.
-		InputField _inputField = GetComponent<InputField>();
-		if (_inputField != null && PlayerPrefs.HasKey(playerNamePrefKey))
+		// The saved name is loaded into this object's own InputField, not the public field's.
+		InputField ownInputField = GetComponent<InputField>();
+		if (ownInputField != null && PlayerPrefs.HasKey(playerNamePrefKey))
 		{
 			v = PlayerPrefs.GetString(playerNamePrefKey);
-			_inputField.text = v;
+			ownInputField.text = v;
 			man.feijiname.text =v;
 		}
 	}
@@ -35,7 +34,7 @@ public class Shuruname : MonoBehaviour {
 		if (_inputField.text.Length > 0 &&  gameObject.name.Equals("InputField")){
 
 
-			if((bool)buttomnstart){
+			if(buttomnstart){
 				buttomnstart.SetActive (true);
 
 

@@ -9,8 +9,8 @@ public class Xiangjigensui : MonoBehaviour {
         if (PhotonNetwork.connected)
         {
             // Online, the target is the last enabled PlayerControl found.
-            PlayerControl[] pp = FindObjectsOfType<PlayerControl>();
-            foreach (var item in pp)
+            PlayerControl[] playerControls = FindObjectsOfType<PlayerControl>();
+            foreach (var item in playerControls)
             {
                 if (item.enabled)
                 {
