@@ -416,10 +416,9 @@ public class NetworkLauncher : PunBehaviour
     public override void OnCreatedRoom()
     {
         base.OnCreatedRoom();
-        Hashtable ht = new Hashtable();//自定义房间属性
         // Room properties arrive boxed. They are parsed through ToString so that any numeric type
         // works.
-        ht = PhotonNetwork.room.CustomProperties;
+        Hashtable ht = PhotonNetwork.room.CustomProperties;//自定义房间属性
         foreach (DictionaryEntry de in ht)
         {
             switch (de.Key.ToString())
@@ -460,8 +459,7 @@ public class NetworkLauncher : PunBehaviour
         RefreshPlayerList();
         uImain.goldText.text = PlayerPrefs.GetInt("_gold").ToString();
         Debug.Log("OnJoinedRoom");      
-        Hashtable ht = new Hashtable();//自定义房间属性
-        ht = PhotonNetwork.room.CustomProperties;
+        Hashtable ht = PhotonNetwork.room.CustomProperties;//自定义房间属性
         foreach (DictionaryEntry de in ht)
         {
             switch (de.Key.ToString())
@@ -524,7 +522,7 @@ public class NetworkLauncher : PunBehaviour
             Debug.Log(playerLists[i].NickName);
         }
         test.text = playerNames;       
-        geshu.text = playerLists.Length + "/5";       
+        geshu.text = playerLists.Length + "/" + playerLineCount;       
         // loadScene makes the load start once per launcher. Nothing shown here resets it.
         if (PhotonNetwork.playerList.Length == playerLineCount && !loadScene)
         {
@@ -581,12 +579,12 @@ public class NetworkLauncher : PunBehaviour
                 break;            
         }
         sp.Add("s", changjingshu);        
-        RoomOptions roomChacacter = new RoomOptions();
+        RoomOptions roomOptions = new RoomOptions();
         // This must match playerLineCount, or StartLoad never sees a full room.
-        roomChacacter.MaxPlayers = 5;
-        roomChacacter.CustomRoomProperties = sp;
+        roomOptions.MaxPlayers = 5;
+        roomOptions.CustomRoomProperties = sp;
         // A null name lets the server assign a unique room name.
-        PhotonNetwork.CreateRoom(null, roomChacacter, null);
+        PhotonNetwork.CreateRoom(null, roomOptions, null);
         PhotonNetwork.playerName = playerName.text;
         // Network instantiation is refused outside a room.
         PhotonNetwork.InstantiateInRoomOnly = true;
